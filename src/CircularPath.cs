@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class CircularPath : MonoBehaviour {
+
+	private Transform mtrsCenter;
+	
+	private float degreesPerSecond;	
+	private Vector3 v;
+	
+	private bool mbRotate;
+	
+	public bool _bSpecialBoard;
+		
+	// Use this for initialization
+	void Start () {
+		mbRotate = true;
+		_bSpecialBoard = false;
+	}
+	
+	/// <summary>
+	/// Keeps the start offset from the centre and spins it clockwise at fRotationSpeed degrees per
+	/// second.
+	/// </summary>
+	public void InitializeObject(GameObject obj, float fRotationSpeed)
+	{
+		mtrsCenter = obj.transform;
+		v = transform.position - mtrsCenter.position;
+		degreesPerSecond = -fRotationSpeed;
+		transform.eulerAngles = new Vector3 (0f,0f,0f);	
+	}
+	// Update is called once per frame
+	void Update () {
+	
+		if(mtrsCenter != null && mbRotate)
+		{
+			// Offset rotates about z, so the radius stays fixed.
+			v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward ) * v;
+			transform.position = mtrsCenter.position + v;						
+		}	
+	}
+	
+	public void SetMovement(bool val)
+	{
+		mbRotate = val;
+	}
+}
