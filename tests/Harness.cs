@@ -47,6 +47,40 @@ namespace Tests
 			return Player.FindChild(Player.CurrentScreen().transform, sName).GetComponent<UnityEngine.UI.Text>().text;
 		}
 
+		/// <summary>
+		/// Touches, drags the bow until it aims at the target, and releases once the aim's ray hits
+		/// what the test is after; then waits for the shot to land.
+		/// </summary>
+		public string Shoot(Func<Vector3> target, Func<RaycastHit, bool> ready, float fWait = 2f)
+		{
+			string s = Run("touch 640 300");
+			Vector3? vPrev = null;
+			for (int i = 0; i < 600; i++)
+			{
+				Transform finder = GameObject.Find("TargetFinder").transform;
+				// Leads a moving target by the third of a second that the bow's easing lags behind.
+				Vector3 vTarget = target(), vLead = vTarget + (vTarget - (vPrev ?? vTarget)) * 20;
+				vPrev = vTarget;
+				Vector3 vDir = (vLead - finder.position).normalized;
+				Vector3 vEuler = finder.eulerAngles;
+				float fErrX = Wrap(Mathf.Rad2Deg * (float)Math.Asin(vDir.y) - vEuler.x);
+				float fErrY = Wrap(Mathf.Rad2Deg * (float)Math.Atan2(-vDir.x, -vDir.z) - vEuler.y);
+				if (i > 8 && Physics.Raycast(finder.position, finder.TransformDirection(-Vector3.forward), out RaycastHit hit, 50f) && ready(hit))
+					return s + Run("release", "wait " + fWait);
+				s += Run($"drag {640 + fErrY * 10} {300 + fErrX * 10}");
+			}
+			throw new Exception("the aim never got there");
+		}
+
+		static float Wrap(float f) { return (f + 540f) % 360f - 180f; }
+
+		/// <summary>A shot at the middle of the single board.</summary>
+		public string ShootBoard(float fWait = 2f)
+		{
+			Transform board = GameObject.Find("TargetBoard(Clone)").transform;
+			return Shoot(() => board.position, hit => hit.transform == board && Vector2.Distance(hit.point, board.position) < 0.05f, fWait);
+		}
+
 		/// <summary>From the start to the mode screen.</summary>
 		public static Game AtLevelSelect()
 		{
