@@ -121,7 +121,7 @@ namespace Tests
 		static string ShootPlate(Game game, Func<CircularPath, bool> wanted, float fWait)
 		{
 			Func<CircularPath> plate = () => World.Live<CircularPath>().Where(wanted).OrderBy(p => Vector2.Distance(p.transform.position, new Vector2(0, 5.2f))).First();
-			return game.Shoot(() => plate().transform.position, hit => hit.transform.GetComponent<CircularPath>() is CircularPath p && wanted(p), fWait);
+			return game.Shoot(() => plate().transform.position, hit => hit.transform.GetComponent<CircularPath>() is CircularPath p && wanted(p) && Vector2.Distance(hit.point, p.transform.position) < 0.3f, fWait);
 		}
 
 		[Fact]
