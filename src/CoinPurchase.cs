@@ -89,7 +89,7 @@ public class CoinPurchase : MonoBehaviour {
         }
 
 
-        UnityInteractor.Send(eInteractionType.eIN_APP_PURCHASE, string.Empty + (iCh + 1), null, OnCallBackFromExternal);
+        UnityInteractor.Send(eInteractionType.eIN_APP_PURCHASE, string.Empty + iCh, null, OnCallBackFromExternal);
 
 
     }
