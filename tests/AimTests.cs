@@ -36,6 +36,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheBoughtBowMultipliesTheScore()
+		{
+			Game game = Game.AtLevelSelect();
+			PlayerPrefs.SetInt("NoofCoins", 5000);
+			game.Run("click Mode1Btn", "click LeftBtn", "click BuyBtn", "click PlayBtn", "wait 0.2", "click Play", "wait 0.5");
+			Assert.Equal(0f, Bow._goShootingArrow.GetComponent<Arrow>()._vWind.y);
+			game.ShootBoard();
+			Assert.InRange(int.Parse(Game.Text("ScoreText")), 337, 375);
+		}
+
+		[Fact]
 		public void AShotTurnedOffTheBoardLandsOnTheBackdropAndTheBowResets()
 		{
 			Game game = Game.InPlay(1);

@@ -61,7 +61,7 @@ namespace Tests
 				// Leads a moving target by the third of a second that the bow's easing lags behind.
 				Vector3 vTarget = target(), vLead = vTarget + (vTarget - (vPrev ?? vTarget)) * 20;
 				vPrev = vTarget;
-				Vector3 vDir = (vLead - finder.position).normalized;
+				Vector3 vDir = Vector3.Normalize(vLead - finder.position);
 				Vector3 vEuler = finder.eulerAngles;
 				float fErrX = Wrap(Mathf.Rad2Deg * (float)Math.Asin(vDir.y) - vEuler.x);
 				float fErrY = Wrap(Mathf.Rad2Deg * (float)Math.Atan2(-vDir.x, -vDir.z) - vEuler.y);

@@ -154,6 +154,7 @@ namespace Tests
 			game.Run("click Mode1Btn", "click PlayBtn", "wait 0.5");
 			Assert.Equal("Instruction", Game.Screen);
 			Assert.True(Active("Play") && !Active("Back"));
+			Assert.Contains("no button Back", game.Run("click Back"));
 			Assert.True(Game.Find<BowAnimationControl>("BOWP(Clone)").Pause);
 			Assert.False(Active("DontShowTick"));
 			game.Run("click DontShow");
@@ -162,9 +163,13 @@ namespace Tests
 			game.Run("click DontShow");
 			Assert.Equal(1, PlayerPrefs.GetInt("DontShowInstruction"));
 			Assert.False(Active("DontShowTick"));
-			game.Run("click Play");
+			game.Run("click DontShow", "click Play");
 			Assert.Equal("GameplayHUD", Game.Screen);
 			Assert.False(Game.Find<BowAnimationControl>("BOWP(Clone)").Pause);
+			game.Run("click PauseBtn", "click Menu", "click Mode1Btn", "click PlayBtn", "wait 0.5");
+			Assert.Equal("GameplayHUD", Game.Screen);
+			new Game(false).Run("wait 1.5", "click Mode1Btn", "click PlayBtn", "wait 0.5");
+			Assert.Equal("GameplayHUD", Game.Screen);
 		}
 
 		[Fact]

@@ -42,12 +42,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool isKinematic;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			velocity += mode == ForceMode.VelocityChange ? force : force / mass * World.FixedTime;
+			// The mass is 1.
+			velocity += mode == ForceMode.VelocityChange ? force : force * World.FixedTime;
 		}
 
 		/// <summary>Bodies do not spin here, so the force acts as if at the centre.</summary>
