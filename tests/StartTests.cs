@@ -74,12 +74,13 @@ namespace Tests
 			for (int i = 0; i < 2; i++)
 			{
 				bool bNight = GameObject.Find("Night") != null;
-				game.Run("click TitleBtn");
+				string s = game.Run("click TitleBtn");
 				Assert.Equal(bNight, GameObject.Find("Afternoon") != null);
 				Assert.Equal(bNight, GameObject.Find("Night") == null);
 				Assert.Equal(bNight ? 0.85f : 1f, Game.Find<Light>("Directional Light").intensity);
 				Assert.Equal(bNight ? "AfternoonSky" : "NightSky", Game.Find<Skybox>("EnvCam").material.name);
 				Assert.Equal(bNight ? "BGM2" : "BGM1", Game.Find<AudioSource>("SoundHandler").clip.name);
+				Assert.Contains(bNight ? "sound: BGM2" : "sound: BGM1", s);
 			}
 		}
 

@@ -135,9 +135,20 @@ namespace UnityEngine
 	/// <summary>The speaker: Play and PlayOneShot print the clip's name.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
+		AudioClip mClip;
 		float mVolume = 1f;
 		[NonSerialized] bool mPlaying;
+
+		/// <summary>A new clip stops what is playing.</summary>
+		public AudioClip clip
+		{
+			get { return mClip; }
+			set
+			{
+				if (value != mClip) mPlaying = false;
+				mClip = value;
+			}
+		}
 
 		public float volume { get { return mVolume; } set { mVolume = Mathf.Clamp01(value); } }
 		public bool isPlaying { get { return mPlaying; } }
