@@ -78,7 +78,6 @@ public class GenarateCircleShape : MonoBehaviour {
                 int iRand = Random.Range(0, miNoofBoards - 1);
                 foreach (Transform child in transform)
                 {
-                    // The hit board stays a child until the end of the frame, so it is skipped.
                     if (child.gameObject == goTarget) continue;
                     if (iTemp == iRand)
                     {
