@@ -42,10 +42,10 @@ namespace Tests
 
 		public static string Screen { get { return Player.CurrentScreen().name.Replace("(Clone)", ""); } }
 
-		public static string Text(string sName)
-		{
-			return Player.FindChild(Player.CurrentScreen().transform, sName).GetComponent<UnityEngine.UI.Text>().text;
-		}
+		/// <summary>The object of that name on the current screen.</summary>
+		public static GameObject Child(string sName) { return Player.FindChild(Player.CurrentScreen().transform, sName); }
+
+		public static string Text(string sName) { return Child(sName).GetComponent<UnityEngine.UI.Text>().text; }
 
 		/// <summary>
 		/// Touches, drags the bow until it aims at the target, and releases once the aim's ray hits

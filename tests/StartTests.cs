@@ -6,7 +6,7 @@ namespace Tests
 {
 	public class StartTests
 	{
-		static bool Active(string sName) { return Host.Player.FindChild(Host.Player.CurrentScreen().transform, sName).activeInHierarchy; }
+		static bool Active(string sName) { return Game.Child(sName).activeInHierarchy; }
 
 		[Fact]
 		public void AFirstRunStoresTheDefaultsPlaysMusicAndOpensTheModeScreen()
@@ -194,7 +194,7 @@ namespace Tests
 			Assert.InRange(bar.localScale.x, 0.2f, 0.8f);
 			Assert.Equal(bar.localScale.x, bar.GetComponent<MeshRenderer>().material.mainTextureScale.x);
 			game.Run("wait 0.5");
-			Assert.Equal(1.3333f, Host.Player.FindChild(Host.Player.CurrentScreen().transform, "Background").transform.localScale.y, 3);
+			Assert.Equal(1.3333f, Game.Child("Background").transform.localScale.y, 3);
 			Transform mode = GameObject.Find("Mode1Btn").transform, coin = GameObject.Find("FreeCoinBtn").transform;
 			Transform bgCam = GameObject.Find("BgCam").transform;
 			Vector3 vMode = mode.localScale, vCoin = coin.localScale, vBgCam = bgCam.position;
