@@ -9,6 +9,8 @@ namespace Host
 	/// <summary>Turns typed commands into the player's input, runs the frames and prints the screen shown.</summary>
 	public class Player
 	{
+		bool mbInBackground;
+
 		public void Start()
 		{
 			World.Reset();
@@ -22,14 +24,14 @@ namespace Host
 			int iFrames = 1;
 			switch (args[0])
 			{
-				case "wait": iFrames = Math.Max(1, (int)Math.Round(Number(args[1]) * 60)); break;
+				case "wait": iFrames = mbInBackground ? 0 : Math.Max(1, (int)Math.Round(Number(args[1]) * 60)); break;
 				case "click": Click(args[1]); break;
 				case "touch": World.TouchDown(Number(args[1]), Number(args[2])); break;
 				case "drag": World.TouchMove(Number(args[1]), Number(args[2])); break;
 				case "release": World.TouchUp(); break;
 				case "key": World.KeyDown(Enum.Parse<KeyCode>(args[1])); break;
-				case "pause": World.SendToAll("OnApplicationPause", true); break;
-				case "resume": World.SendToAll("OnApplicationPause", false); break;
+				case "pause": mbInBackground = true; World.SendToAll("OnApplicationPause", true); break;
+				case "resume": mbInBackground = false; World.SendToAll("OnApplicationPause", false); break;
 				default: Console.WriteLine("unknown command " + args[0]); return;
 			}
 			for (int i = 0; i < iFrames && !World.Quit; i++) World.Frame();

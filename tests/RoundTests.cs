@@ -106,7 +106,13 @@ namespace Tests
 			Game game = Game.InPlay(2, 300);
 			foreach (string[] way in new[] { new[] { "click PauseBtn", "click Resume" }, new[] { "key Escape", "key Escape" }, new[] { "pause", "resume", "click Resume" } })
 			{
-				for (int i = 0; i < way.Length - 1; i++) game.Run(way[i], "wait 0.1");
+				for (int i = 0; i < way.Length - 1; i++)
+				{
+					game.Run(way[i]);
+					float fAway = Clock;
+					game.Run("wait 5");
+					Assert.Equal(fAway, Clock);
+				}
 				Assert.Equal("PausePopUp", Game.Screen);
 				Assert.Equal("300", Game.Text("CoinText"));
 				Assert.True(Bow.Pause);
