@@ -364,11 +364,13 @@ public class BowAnimationControl : MonoBehaviour {
 				world.y /= Screen.height;
 				world.z = 0;
 				mgoCrossMark.transform.position = world;	
-				// Once true, this only clears when the cast misses everything, so aiming from a
-				// target onto scenery keeps it set.
 				if(hit.transform.tag == "Target" || hit.transform.tag == "TargetBackGround")
 				{
 					mbShootingTarget = true;
+				}
+				else
+				{
+					mbShootingTarget = false;
 				}
 			}
 			else

@@ -127,6 +127,20 @@ namespace Tests
 			Assert.True(int.Parse(Game.Text("ScoreText")) > iScore);
 			Assert.True(Game.Find<TimeHandler>("BOWP(Clone)").GetGameTime() > fTime);
 			Assert.Equal(19, World.Live<CircularPath>().Count);
+			// The gold never goes to the plate just hit, however many sets reach their gold count.
+			GenarateCircleShape ring = World.Live<GenarateCircleShape>()[0];
+			for (int iSet = 0; iSet < 60; iSet++)
+			{
+				for (int iHits = 0; gold() == null; iHits++)
+				{
+					Assert.True(iHits < 11);
+					GameObject goPlate = ring.transform.GetChild(0).gameObject;
+					ring.RemoveBoard(Bow._goShootingArrow, goPlate);
+					UnityEngine.Object.Destroy(goPlate);
+					game.Run("wait 0");
+				}
+				ShootPlate(game, p => p._bSpecialBoard, 1.5f);
+			}
 		}
 
 		static string ShootPlate(Game game, Func<CircularPath, bool> wanted, float fWait)
