@@ -77,7 +77,7 @@ public class ArrowCollision : MonoBehaviour {
 					_matBlast.mainTexture = _texRedBlast;
 				}
 				
-				GameObject goBlast = Instantiate(_goTargetBlast,col.transform.position,col.transform.localRotation) as GameObject;
+				GameObject goBlast = Instantiate(_goTargetBlast,col.transform.position,col.transform.localRotation);
 				// Removed from the generator before the board is destroyed, so it never keeps a
 				// dead reference.
 				col.gameObject.transform.parent.gameObject.GetComponent<GenarateCircleShape>().

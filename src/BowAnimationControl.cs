@@ -68,7 +68,7 @@ public class BowAnimationControl : MonoBehaviour {
 		
 		_goDummyArrow.GetComponent<Renderer>().enabled = false;
 		meBowStage = BowStage.eBowEmpty;
-		mgoCrossMark = (GameObject) Instantiate (_goCrossMark);
+		mgoCrossMark = Instantiate (_goCrossMark);
 		
 		ResetBow ();
 		
@@ -175,12 +175,12 @@ public class BowAnimationControl : MonoBehaviour {
 							}
 							
 							mvTouchPrevPos = Input.GetTouch(0).position;
-							mgoJoyStick = (GameObject) Instantiate(_goJoyStick);
+							mgoJoyStick = Instantiate(_goJoyStick);
 							//Convert To World point
 							Vector3 v = HUDCam.ScreenToWorldPoint(new Vector3(mvTouchPrevPos.x,mvTouchPrevPos.y,mvTouchPrevPos.z));
 							v.z = mgoJoyStick.transform.position.z;
 							mgoJoyStick.transform.position = v;
-							mgoJoyStickBtn = (GameObject) Instantiate(_goJoyStickBtn);
+							mgoJoyStickBtn = Instantiate(_goJoyStickBtn);
 							mgoJoyStickBtn.transform.position = v;
 						}
 						else if(miControlNo == 1)
@@ -296,7 +296,7 @@ public class BowAnimationControl : MonoBehaviour {
 			meBowStage = BowStage.eBowShooted;
 			GetComponent<Animation>().Play(_aniShoot.name);		 			
 			// Spawned at the dummy arrow, which hides while the real one flies.
-			GameObject goShootArrow = (GameObject) Instantiate(_goShootingArrow,_goDummyArrow.transform.position,transform.rotation);
+			GameObject goShootArrow = Instantiate(_goShootingArrow,_goDummyArrow.transform.position,transform.rotation);
 			goShootArrow.GetComponent<Rigidbody>().velocity = transform.TransformDirection (new Vector3 (0f,0f,_fSpeed));
 			goShootArrow.GetComponent<Arrow>().SetForce(_fSpeed);
 			mgoCurrentArrow = goShootArrow;

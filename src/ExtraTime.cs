@@ -8,7 +8,7 @@ public class ExtraTime : MonoBehaviour {
 		v.y += 5;
 		v.x += 5;
 		// Floats five units up and right over one second while fading, then is destroyed.
-		iTween.MoveTo(gameObject,iTween.Hash("x",v.x, "y",v.y, "z",v.z,"time".ToString(),1.0f,"easetype",iTween.EaseType.linear));	
+		iTween.MoveTo(gameObject,iTween.Hash("x",v.x, "y",v.y, "z",v.z,"time",1.0f,"easetype",iTween.EaseType.linear));	
 		iTween.FadeTo(gameObject,iTween.Hash("alpha",0, "easetype", iTween.EaseType.linear));
 		Destroy(gameObject,1.0f);
 	}

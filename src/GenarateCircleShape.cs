@@ -46,7 +46,7 @@ public class GenarateCircleShape : MonoBehaviour {
         {
             Vector3 pos = RandomCircle(center, fRadius, i, iTotalNoofObjects);
             Quaternion rot = Quaternion.FromToRotation(Vector3.forward, center - pos);
-            GameObject clone = Instantiate(_goTargetBoard, pos, rot) as GameObject;
+            GameObject clone = Instantiate(_goTargetBoard, pos, rot);
             clone.GetComponent<CircularPath>().InitializeObject(this.gameObject, fRotaionSpeed);
             clone.transform.parent = this.transform;
             miNoofBoards++;
