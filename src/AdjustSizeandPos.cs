@@ -15,9 +15,8 @@ public class AdjustSizeandPos : MonoBehaviour {
 			fDefaultScreen = 3.0f / 4.0f;
 		}
 
-		float tempX = (float)Screen.width / (float)Screen.height;
 		// Example: 1920x1080 gives 1.778 / 1.3334 = about 1.33, so x grows by a third.
-		float fScale = tempX / fDefaultScreen;
+		float fScale = (float)Screen.width / Screen.height / fDefaultScreen;
 
 		Vector3 currentPos = gameObject.transform.position;
 		Vector3 currentScale = gameObject.transform.localScale;

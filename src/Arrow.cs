@@ -44,7 +44,7 @@ public class Arrow : MonoBehaviour {
 		GetComponent<Rigidbody>().AddForceAtPosition (_vWind, HeadPos);		
 		
 		// tail torque:
-		pos = transform.position + transform.TransformDirection(plu);;
+		pos = transform.position + transform.TransformDirection(plu);
 		vel = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);		
 		vel.z = 0.0f; // don't do torque for forward
 		// Opposes sideways motion at one thousandth of its size, so the arrow straightens slowly

@@ -177,7 +177,7 @@ public class BowAnimationControl : MonoBehaviour {
 							mvTouchPrevPos = Input.GetTouch(0).position;
 							mgoJoyStick = Instantiate(_goJoyStick);
 							//Convert To World point
-							Vector3 v = HUDCam.ScreenToWorldPoint(new Vector3(mvTouchPrevPos.x,mvTouchPrevPos.y,mvTouchPrevPos.z));
+							Vector3 v = HUDCam.ScreenToWorldPoint(mvTouchPrevPos);
 							v.z = mgoJoyStick.transform.position.z;
 							mgoJoyStick.transform.position = v;
 							mgoJoyStickBtn = Instantiate(_goJoyStickBtn);
@@ -352,8 +352,6 @@ public class BowAnimationControl : MonoBehaviour {
 	{
 		if(meBowStage == BowStage.eBowReadyToShoot)
 		{
-			// The ray result is unused; the cast from the target finder decides.
-			Ray ray = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(_goTagetFinder.transform.position));
 			RaycastHit hit;
 			var forward = _goTagetFinder.transform.TransformDirection(-Vector3.forward);
 			if(Physics.Raycast(_goTagetFinder.transform.position, forward, out hit, 50.0f))

@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour {
     public void SetSplash()
     {
         
-        GameObject goSplash = Instantiate(_goSplash);
+        Instantiate(_goSplash);
 
     }
 
@@ -76,8 +76,7 @@ public class GameManager : MonoBehaviour {
     {
         _goEnvironment[0].SetActive(false);
         _goEnvironment[1].SetActive(false);
-        int iRand = Random.Range(0, 2);
-        miCurrentEnvironment = iRand;
+        miCurrentEnvironment = Random.Range(0, 2);
 
         _goEnvironment[miCurrentEnvironment].SetActive(true);
         _camEnvCam.GetComponent<Skybox>().material = _matSkyBox[miCurrentEnvironment];

@@ -44,13 +44,6 @@ namespace UnityEngine
 			var v = new Vector3((position.x / Screen.width * 2 - 1) * fHalf * Aspect, (position.y / Screen.height * 2 - 1) * fHalf, position.z);
 			return transform.position + transform.rotation * v;
 		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			Vector3 vFar = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-			Vector3 vOrigin = orthographic ? ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)) : transform.position;
-			return new Ray(vOrigin, vFar - vOrigin);
-		}
 	}
 
 	public class Texture : Object
