@@ -10,7 +10,7 @@ public class Arrow : MonoBehaviour {
 	public Vector3 _vWind;
 	
 	//Torque Variables	
-	Vector3 plu = new Vector3 (0f,0f,0f);
+	Vector3 mvTailOffset = new Vector3 (0f,0f,0f);
 	Vector3 vel;
 	Vector3 pos;
 	Vector3 HeadPos;
@@ -44,7 +44,7 @@ public class Arrow : MonoBehaviour {
 		GetComponent<Rigidbody>().AddForceAtPosition (_vWind, HeadPos);		
 		
 		// tail torque:
-		pos = transform.position + transform.TransformDirection(plu);
+		pos = transform.position + transform.TransformDirection(mvTailOffset);
 		vel = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);		
 		vel.z = 0.0f; // don't do torque for forward
 		// Opposes sideways motion at one thousandth of its size, so the arrow straightens slowly

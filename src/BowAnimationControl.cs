@@ -257,14 +257,14 @@ public class BowAnimationControl : MonoBehaviour {
 		transform.eulerAngles = Vector3.Slerp(transform.eulerAngles,vCurEuler,_fBowControlSpeed*Time.deltaTime);
 	}
 	
-	void BowMovementAccel(Vector3 vTouchPos)
+	void BowMovementAccel(Vector3 vTiltChange)
 	{
 		Vector3 vCurEuler = transform.eulerAngles;
 		
 		// Tilt change times 10 gives degrees, with no pitch limit here.
-		vCurEuler.y += vTouchPos.x * 10.0f;		
+		vCurEuler.y += vTiltChange.x * 10.0f;		
 		
-		vCurEuler.x += vTouchPos.y * 10.0f;				
+		vCurEuler.x += vTiltChange.y * 10.0f;				
 		
 		transform.eulerAngles = Vector3.Slerp(transform.eulerAngles,vCurEuler,_fBowControlSpeed * Time.deltaTime);
 	}

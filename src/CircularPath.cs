@@ -5,7 +5,7 @@ public class CircularPath : MonoBehaviour {
 	private Transform mtrsCenter;
 	
 	private float degreesPerSecond;	
-	private Vector3 v;
+	private Vector3 mvOffset;
 	
 	private bool mbRotate;
 	
@@ -24,7 +24,7 @@ public class CircularPath : MonoBehaviour {
 	public void InitializeObject(GameObject obj, float fRotationSpeed)
 	{
 		mtrsCenter = obj.transform;
-		v = transform.position - mtrsCenter.position;
+		mvOffset = transform.position - mtrsCenter.position;
 		degreesPerSecond = -fRotationSpeed;
 		transform.eulerAngles = new Vector3 (0f,0f,0f);	
 	}
@@ -34,8 +34,8 @@ public class CircularPath : MonoBehaviour {
 		if(mtrsCenter != null && mbRotate)
 		{
 			// Offset rotates about z, so the radius stays fixed.
-			v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward ) * v;
-			transform.position = mtrsCenter.position + v;						
+			mvOffset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward ) * mvOffset;
+			transform.position = mtrsCenter.position + mvOffset;						
 		}	
 	}
 	

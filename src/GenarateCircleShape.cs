@@ -44,7 +44,7 @@ public class GenarateCircleShape : MonoBehaviour {
 
         for (int i = 0; i < iTotalNoofObjects; i++)
         {
-            Vector3 pos = RandomCircle(center, fRadius, i, iTotalNoofObjects);
+            Vector3 pos = CirclePosition(center, fRadius, i, iTotalNoofObjects);
             Quaternion rot = Quaternion.FromToRotation(Vector3.forward, center - pos);
             GameObject clone = Instantiate(_goTargetBoard, pos, rot);
             clone.GetComponent<CircularPath>().InitializeObject(this.gameObject, fRotaionSpeed);
@@ -115,7 +115,7 @@ public class GenarateCircleShape : MonoBehaviour {
     /// <param name="iObjNo">boardCouont</param>
     /// <param name="iTotalNoofObjects">no of boards to create</param>
     /// <returns></returns>
-    private Vector3 RandomCircle(Vector3 center, float radius, int iObjNo, int iTotalNoofObjects)
+    private Vector3 CirclePosition(Vector3 center, float radius, int iObjNo, int iTotalNoofObjects)
     {
         float fAngle;
         fAngle = (iObjNo * 360) / iTotalNoofObjects;

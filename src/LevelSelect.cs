@@ -31,10 +31,10 @@ public class LevelSelect : MonoBehaviour {
 	}
 
 	void AccessAfterDelay(){
-		GameObject child1 = Camera.main.transform.GetChild (0).gameObject;
+		GameObject goBgCam = Camera.main.transform.GetChild (0).gameObject;
 		// Turns on the background rotation on the main camera's first child; this needs that child
 		// to have BgRotCam.
-		child1.GetComponent<BgRotCam> ().enabled = true;
+		goBgCam.GetComponent<BgRotCam> ().enabled = true;
 		UnityInteractor.Send ( eInteractionType.eHIDE_BANNER_AD,null,null,null);
 		// Sound state is applied again after the delay as well as in Start.
 		SetSound ();

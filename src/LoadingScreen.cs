@@ -8,7 +8,7 @@ public class LoadingScreen : MonoBehaviour {
 
 	public GameObject _goLoadingProgress;
 
-	float fAlpha;
+	float fProgress;
 	AsyncOperation async;
 
 	int iValSet = 4;
@@ -49,8 +49,8 @@ public class LoadingScreen : MonoBehaviour {
 	void Update () {
 		if (async != null) {
 			// AsyncOperation progress runs from 0 to 1.
-			fAlpha = async.progress;		
-			_goLoadingProgress.GetComponent<ProgressBar> ()._fProgressValue = fAlpha;
+			fProgress = async.progress;		
+			_goLoadingProgress.GetComponent<ProgressBar> ()._fProgressValue = fProgress;
 		}
 	}
 
